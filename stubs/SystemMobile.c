@@ -1,0 +1,316 @@
+/*
+ * SystemMobile.c: a plain stand-in for the handheld's native library SystemMobile.dll.
+ *
+ * It is not the device. It exports the calls that SystemAPI.Function declares, with the same
+ * names and arguments, keeps the device's state in memory, and reads the device and what is
+ * around it (networks and Bluetooth devices in range, their storage) from the text file named by
+ * the environment variable SYSTEMMOBILE_DEVICE (see stubs/device.txt), read at the first call.
+ * The build compiles it with gcc into SystemMobile.dll.so beside each program that runs the
+ * library. Return codes are those of DataType.DataStruct.
+ */
+#include <stdint.h>
+#include <stdio.h>
+#include <stdlib.h>
+#include <string.h>
+
+#define ALLNOERROR 0
+#define ERROR_NOSPACE 2
+#define ERROR_PARAMETER 4
+#define ALLERROR (-1)
+
+#define MAX_TEXT 256
+#define MAX_PATH_LEN 1024
+#define MAX_AP 16
+#define MAX_BT 16
+
+/* SYSINFO as the runtime marshals it on Linux: one byte a char, 320 bytes. */
+typedef struct {
+    char DevDesc[16];
+    char DevCFG[16];
+    char SerialNum[16];
+    char SerialNumReadOnly[16];
+    char SerialNumPCBA[16];
+    char Manufactory[32];
+    char ManuDate[16];
+    char OsVer[32];
+    char BootloaderVer[32];
+    char MicroPVer[32];
+    unsigned char BTAddress[32];
+    unsigned char WiFiAddress[32];
+    char IMEI[32];
+} SYSINFO;
+
+typedef struct {
+    unsigned char bssid[6];
+    int rssi;
+    int channel;
+    int privacy;
+    char ssid[33];
+} AccessPoint;
+
+typedef struct {
+    unsigned char addr[6];
+    char pin[MAX_TEXT];          /* "" when the device takes any PIN */
+    int services[9];             /* services[type] is 1 when the device offers BT_*_SERVICE type */
+    char folder[MAX_PATH_LEN];   /* its storage, "" for none */
+    char name[MAX_TEXT];
+    int paired;
+    int connected[9];
+    int comPort[9];
+} BtDevice;
+
+static int loaded;
+static uint16_t devName[MAX_TEXT];
+static unsigned char uuid[16];
+static SYSINFO sysInfo;
+static unsigned char btMac[6];
+static unsigned char wifiMac[6];
+static int headset;
+static char store[MAX_PATH_LEN];
+static AccessPoint aps[MAX_AP];
+static int apCount;
+static BtDevice bts[MAX_BT];
+static int btCount;
+static char loaderBind[MAX_TEXT];
+
+static void copyText(char *dst, size_t size, const char *src)
+{
+    strncpy(dst, src, size - 1);
+    dst[size - 1] = '\0';
+}
+
+/* Reads "xx:xx:xx:xx:xx:xx" (or with '-') into six octets in written order. */
+static int parseMac(const char *text, unsigned char *mac)
+{
+    unsigned int b[6];
+    if (sscanf(text, "%2x%*1[:-]%2x%*1[:-]%2x%*1[:-]%2x%*1[:-]%2x%*1[:-]%2x",
+               &b[0], &b[1], &b[2], &b[3], &b[4], &b[5]) != 6)
+        return 0;
+    for (int i = 0; i < 6; i++)
+        mac[i] = (unsigned char)b[i];
+    return 1;
+}
+
+/* The GUID text's 32 hex digits, stored in the Guid's own byte layout. */
+static void parseUuid(const char *text)
+{
+    unsigned char b[16];
+    int n = 0;
+    for (const char *p = text; *p && n < 32; p++) {
+        unsigned int v;
+        if (*p == '-' || *p == '{' || *p == '}')
+            continue;
+        if (sscanf(p, "%1x", &v) != 1)
+            return;
+        if (n % 2 == 0)
+            b[n / 2] = (unsigned char)(v << 4);
+        else
+            b[n / 2] |= (unsigned char)v;
+        n++;
+    }
+    if (n != 32)
+        return;
+    static const int order[16] = {3, 2, 1, 0, 5, 4, 7, 6, 8, 9, 10, 11, 12, 13, 14, 15};
+    for (int i = 0; i < 16; i++)
+        uuid[i] = b[order[i]];
+}
+
+static void setDevName(const char *text)
+{
+    int i = 0;
+    for (; text[i] && i < MAX_TEXT - 1; i++)
+        devName[i] = (unsigned char)text[i];
+    devName[i] = 0;
+}
+
+/* A path of the device file, relative to the file's own folder unless it is absolute. */
+static void resolvePath(char *dst, const char *dir, const char *path)
+{
+    if (path[0] == '/' || dir[0] == '\0')
+        copyText(dst, MAX_PATH_LEN, path);
+    else
+        snprintf(dst, MAX_PATH_LEN, "%s/%s", dir, path);
+}
+
+/* Splits off the next field: skips blanks, ends the field at the next blank. */
+static char *nextField(char **rest)
+{
+    char *p = *rest;
+    while (*p == ' ' || *p == '\t')
+        p++;
+    if (*p == '\0')
+        return NULL;
+    char *start = p;
+    while (*p && *p != ' ' && *p != '\t')
+        p++;
+    if (*p)
+        *p++ = '\0';
+    *rest = p;
+    return start;
+}
+
+/* The rest of the line, the last field, without its leading blanks. */
+static char *restField(char **rest)
+{
+    char *p = *rest;
+    while (*p == ' ' || *p == '\t')
+        p++;
+    return *p ? p : NULL;
+}
+
+static void readLine(char *line, const char *dir)
+{
+    static const struct { const char *key; char *field; size_t size; } texts[] = {
+        {"desc", sysInfo.DevDesc, 16}, {"cfg", sysInfo.DevCFG, 16},
+        {"serial", sysInfo.SerialNum, 16}, {"serialro", sysInfo.SerialNumReadOnly, 16},
+        {"serialpcba", sysInfo.SerialNumPCBA, 16}, {"maker", sysInfo.Manufactory, 32},
+        {"date", sysInfo.ManuDate, 16}, {"os", sysInfo.OsVer, 32},
+        {"boot", sysInfo.BootloaderVer, 32}, {"micro", sysInfo.MicroPVer, 32},
+        {"imei", sysInfo.IMEI, 32},
+    };
+    char *rest = line;
+    char *key = nextField(&rest);
+    if (key == NULL || key[0] == '#')
+        return;
+    for (size_t i = 0; i < sizeof texts / sizeof texts[0]; i++) {
+        if (strcmp(key, texts[i].key) == 0) {
+            char *text = restField(&rest);
+            copyText(texts[i].field, texts[i].size, text ? text : "");
+            return;
+        }
+    }
+    char *value;
+    if (strcmp(key, "name") == 0 && (value = restField(&rest)))
+        setDevName(value);
+    else if (strcmp(key, "uuid") == 0 && (value = nextField(&rest)))
+        parseUuid(value);
+    else if (strcmp(key, "btmac") == 0 && (value = nextField(&rest)))
+        parseMac(value, btMac);
+    else if (strcmp(key, "wifimac") == 0 && (value = nextField(&rest)))
+        parseMac(value, wifiMac);
+    else if (strcmp(key, "headset") == 0 && (value = nextField(&rest)))
+        headset = atoi(value);
+    else if (strcmp(key, "store") == 0 && (value = restField(&rest)))
+        resolvePath(store, dir, value);
+    else if (strcmp(key, "ap") == 0 && apCount < MAX_AP) {
+        AccessPoint *ap = &aps[apCount];
+        char *bssid = nextField(&rest), *rssi = nextField(&rest), *channel = nextField(&rest);
+        char *privacy = nextField(&rest), *ssid = restField(&rest);
+        if (ssid == NULL || !parseMac(bssid, ap->bssid))
+            return;
+        ap->rssi = atoi(rssi);
+        ap->channel = atoi(channel);
+        ap->privacy = atoi(privacy);
+        copyText(ap->ssid, sizeof ap->ssid, ssid);
+        apCount++;
+    } else if (strcmp(key, "bt") == 0 && btCount < MAX_BT) {
+        BtDevice *bt = &bts[btCount];
+        char *addr = nextField(&rest), *pin = nextField(&rest), *services = nextField(&rest);
+        char *folder = nextField(&rest), *name = restField(&rest);
+        if (name == NULL || !parseMac(addr, bt->addr))
+            return;
+        memset(bt, 0, sizeof *bt);
+        parseMac(addr, bt->addr);
+        copyText(bt->pin, sizeof bt->pin, strcmp(pin, "-") == 0 ? "" : pin);
+        for (char *s = strtok(services, ","); s; s = strtok(NULL, ",")) {
+            int type = atoi(s);
+            if (type > 0 && type <= 8)
+                bt->services[type] = 1;
+        }
+        if (strcmp(folder, "-") != 0)
+            resolvePath(bt->folder, dir, folder);
+        copyText(bt->name, sizeof bt->name, name);
+        btCount++;
+    }
+}
+
+/* Reads the device file once, at the first call. Without a file the device is blank. */
+static void load(void)
+{
+    if (loaded)
+        return;
+    loaded = 1;
+    const char *file = getenv("SYSTEMMOBILE_DEVICE");
+    FILE *f = file ? fopen(file, "r") : NULL;
+    if (f == NULL)
+        return;
+    char dir[MAX_PATH_LEN];
+    copyText(dir, sizeof dir, file);
+    char *slash = strrchr(dir, '/');
+    if (slash)
+        *slash = '\0';
+    else
+        dir[0] = '\0';
+    char line[2048];
+    while (fgets(line, sizeof line, f)) {
+        line[strcspn(line, "\r\n")] = '\0';
+        readLine(line, dir);
+    }
+    fclose(f);
+}
+
+/* ---- System ---- */
+
+int GetHALUUID(unsigned char *lpGuid)
+{
+    load();
+    if (lpGuid == NULL)
+        return ERROR_PARAMETER;
+    memcpy(lpGuid, uuid, 16);
+    return ALLNOERROR;
+}
+
+int GetSysInfo(SYSINFO *psysinfo)
+{
+    load();
+    if (psysinfo == NULL)
+        return ERROR_PARAMETER;
+    *psysinfo = sysInfo;
+    /* The Bluetooth address is stored last octet first, the Wi-Fi address in written order. */
+    for (int i = 0; i < 6; i++) {
+        psysinfo->BTAddress[i] = btMac[5 - i];
+        psysinfo->WiFiAddress[i] = wifiMac[i];
+    }
+    return ALLNOERROR;
+}
+
+int GetSysDevName(uint16_t *pdevname, unsigned char namesize)
+{
+    load();
+    if (pdevname == NULL || namesize == 0)
+        return ERROR_PARAMETER;
+    int i = 0;
+    for (; devName[i] && i < namesize - 1; i++)
+        pdevname[i] = devName[i];
+    pdevname[i] = 0;
+    return ALLNOERROR;
+}
+
+/* namesize is the name's size in bytes, two a char. */
+int SetSysDevName(const uint16_t *pdevname, unsigned char namesize)
+{
+    load();
+    if (pdevname == NULL || namesize == 0 || pdevname[0] == 0)
+        return ERROR_PARAMETER;
+    int i = 0;
+    for (; i < namesize / 2 && pdevname[i] && i < MAX_TEXT - 1; i++)
+        devName[i] = pdevname[i];
+    devName[i] = 0;
+    return ALLNOERROR;
+}
+
+int SetInitLoaderBind(const char *pKEYBIND)
+{
+    load();
+    if (pKEYBIND == NULL || pKEYBIND[0] == '\0')
+        return ERROR_PARAMETER;
+    copyText(loaderBind, sizeof loaderBind, pKEYBIND);
+    return ALLNOERROR;
+}
+
+/* A reboot: what runs goes off, the settings stay. */
+int SystemSoftReset(void)
+{
+    load();
+    return ALLNOERROR;
+}

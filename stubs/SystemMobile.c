@@ -308,9 +308,195 @@ int SetInitLoaderBind(const char *pKEYBIND)
     return ALLNOERROR;
 }
 
-/* A reboot: what runs goes off, the settings stay. */
+/* ---- Backlight: levels 1 (min) to 10 (max), 5 the default ---- */
+
+typedef struct {
+    uint32_t batttimeout, lightlevel, actimeout, aclightlevel;
+    uint32_t backlightontap, acbacklightontap, usebattery, useext;
+} BKLCTL;
+
+static BKLCTL backlight = {0, 5, 0, 5, 0, 0, 0, 0};
+
+static int validLevel(uint32_t level)
+{
+    return level >= 1 && level <= 10;
+}
+
+int GetBacklightCTL(BKLCTL *bklCtl)
+{
+    if (bklCtl == NULL)
+        return ERROR_PARAMETER;
+    *bklCtl = backlight;
+    return ALLNOERROR;
+}
+
+int SetBacklightCTL(const BKLCTL *bklCtl)
+{
+    if (bklCtl == NULL || !validLevel(bklCtl->lightlevel) || !validLevel(bklCtl->aclightlevel))
+        return ERROR_PARAMETER;
+    backlight = *bklCtl;
+    return ALLNOERROR;
+}
+
+int GetBacklightLV(unsigned char byFromAC, unsigned char *byLevel)
+{
+    if (byLevel == NULL || byFromAC > 1)
+        return ERROR_PARAMETER;
+    *byLevel = (unsigned char)(byFromAC ? backlight.aclightlevel : backlight.lightlevel);
+    return ALLNOERROR;
+}
+
+int SetBacklightLV(unsigned char byFromAC, unsigned char byLevel)
+{
+    if (byFromAC > 1 || !validLevel(byLevel))
+        return ERROR_PARAMETER;
+    if (byFromAC)
+        backlight.aclightlevel = byLevel;
+    else
+        backlight.lightlevel = byLevel;
+    return ALLNOERROR;
+}
+
+static int setBothLevels(uint32_t level)
+{
+    backlight.lightlevel = level;
+    backlight.aclightlevel = level;
+    return ALLNOERROR;
+}
+
+int SetBacklightDefault(void) { return setBothLevels(5); }
+int SetBacklightMax(void) { return setBothLevels(10); }
+int SetBacklightMin(void) { return setBothLevels(1); }
+
+/* ---- Touch lock, keylight, vibrator, headset, LED: flags of 0 or 1 ---- */
+
+static unsigned char touchLock, keylight, vibrator;
+static int ledOn[3];
+
+static int setFlag(unsigned char *flag, unsigned char onOff)
+{
+    if (onOff > 1)
+        return ERROR_PARAMETER;
+    *flag = onOff;
+    return ALLNOERROR;
+}
+
+static int getFlag(unsigned char flag, unsigned char *onOff)
+{
+    if (onOff == NULL)
+        return ERROR_PARAMETER;
+    *onOff = flag;
+    return ALLNOERROR;
+}
+
+int SetTchLock(unsigned char onOff) { return setFlag(&touchLock, onOff); }
+int GetTchLock(unsigned char *onOff) { return getFlag(touchLock, onOff); }
+int SetKeylightOnOff(unsigned char onOff) { return setFlag(&keylight, onOff); }
+int GetKeylightOnOff(unsigned char *onOff) { return getFlag(keylight, onOff); }
+int SetVibratorPower(unsigned char onOff) { return setFlag(&vibrator, onOff); }
+int GetVibratorPower(unsigned char *onOff) { return getFlag(vibrator, onOff); }
+
+int GetHeadsetState(unsigned char *state)
+{
+    load();
+    return getFlag((unsigned char)headset, state);
+}
+
+/* color: 0 green, 1 red, 2 blue. */
+int SetLEDLight(int color, int onOff)
+{
+    if (color < 0 || color > 2 || onOff < 0 || onOff > 1)
+        return ERROR_PARAMETER;
+    ledOn[color] = onOff;
+    return ALLNOERROR;
+}
+
+/* ---- Keypad: sensitivity 0-7; lock, mode and key code kept per KEY_* key ---- */
+
+static const uint32_t keyBits[8] = {0x01, 0x02, 0x04, 0x20, 0x40, 0x80, 0x100, 0x200};
+static uint32_t sensitivity;
+static uint32_t keyLock[8], keyMode[8], keyState[8];
+
+int SetKeypadSensitivity(uint32_t value)
+{
+    if (value > 7)
+        return ERROR_PARAMETER;
+    sensitivity = value;
+    return ALLNOERROR;
+}
+
+int GetKeypadSensitivity(uint32_t *value)
+{
+    if (value == NULL)
+        return ERROR_PARAMETER;
+    *value = sensitivity;
+    return ALLNOERROR;
+}
+
+/* A Set writes every key in the mask. */
+static int setPerKey(uint32_t *table, uint32_t key, uint32_t value)
+{
+    int found = 0;
+    for (int i = 0; i < 8; i++) {
+        if (key & keyBits[i]) {
+            table[i] = value;
+            found = 1;
+        }
+    }
+    return found ? ALLNOERROR : ERROR_PARAMETER;
+}
+
+/* A Get reads the lowest key in the mask. */
+static int getPerKey(const uint32_t *table, uint32_t key, uint32_t *value)
+{
+    if (value == NULL)
+        return ERROR_PARAMETER;
+    for (int i = 0; i < 8; i++) {
+        if (key & keyBits[i]) {
+            *value = table[i];
+            return ALLNOERROR;
+        }
+    }
+    return ERROR_PARAMETER;
+}
+
+int SetKeypadLock(uint32_t key, uint32_t onOff) { return setPerKey(keyLock, key, onOff); }
+int GetKeypadLock(uint32_t key, uint32_t *onOff) { return getPerKey(keyLock, key, onOff); }
+int SetKeypadMode(uint32_t key, uint32_t mode) { return setPerKey(keyMode, key, mode); }
+int GetKeypadMode(uint32_t key, uint32_t *mode) { return getPerKey(keyMode, key, mode); }
+int SetKeypadState(uint32_t key, uint32_t state) { return setPerKey(keyState, key, state); }
+int GetKeypadState(uint32_t key, uint32_t *state) { return getPerKey(keyState, key, state); }
+
+/* ---- Buttons: IDs 0-15, each a key code and a program of at most 255 chars ---- */
+
+static int buttonKey[16];
+static char buttonProgram[16][MAX_TEXT];
+
+int SetButtonAssignment(int ButtonID, int KeyCode, const char *pProgram)
+{
+    if (ButtonID < 0 || ButtonID > 15 || pProgram == NULL || strnlen(pProgram, MAX_TEXT) == MAX_TEXT)
+        return ERROR_PARAMETER;
+    buttonKey[ButtonID] = KeyCode;
+    strcpy(buttonProgram[ButtonID], pProgram);
+    return ALLNOERROR;
+}
+
+/* pProgram is the caller's 256-char buffer. */
+int GetButtonAssignment(int ButtonID, int *pKeyCode, char *pProgram)
+{
+    if (ButtonID < 0 || ButtonID > 15 || pKeyCode == NULL || pProgram == NULL)
+        return ERROR_PARAMETER;
+    *pKeyCode = buttonKey[ButtonID];
+    strcpy(pProgram, buttonProgram[ButtonID]);
+    return ALLNOERROR;
+}
+
+/* ---- Reboot ---- */
+
+/* What runs goes off, the settings stay. */
 int SystemSoftReset(void)
 {
     load();
+    vibrator = 0;
     return ALLNOERROR;
 }

@@ -93,13 +93,17 @@ namespace Talvavel.SystemAPI.Tests
         }
 
         [Fact]
-        public void SoftResetKeepsTheSettings()
+        public void SoftResetStopsWhatRunsAndKeepsTheSettings()
         {
             string name = "";
+            byte onOff = 0;
             Assert.Equal(1, Member.SetSysDevName("After Reset"));
+            Assert.Equal(1, Member.SetVibratorPower(1));
             Assert.Equal(1, Member.SystemSoftReset());
             Assert.Equal(1, Member.GetSysDevName(ref name));
             Assert.Equal("After Reset", name);
+            Assert.Equal(1, Member.GetVibratorPower(ref onOff));
+            Assert.Equal(0, onOff);
         }
     }
 }

@@ -136,7 +136,7 @@ namespace SystemAPI
         public static extern int SetButtonAssignment(System.Int32 ButtonID, System.Int32 KeyCode, char[] pProgram);
         
         [DllImport("SystemMobile.dll")]
-        public static extern int GetButtonAssignment(System.Int32 ButtonID, ref System.Int32 pKeyCode, char[] pProgram);
+        public static extern int GetButtonAssignment(System.Int32 ButtonID, ref System.Int32 pKeyCode, [Out] char[] pProgram);
         
         [DllImport("SystemMobile.dll")]
         public static extern int GetHeadsetState(ref byte state);

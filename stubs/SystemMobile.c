@@ -491,6 +491,270 @@ int GetButtonAssignment(int ButtonID, int *pKeyCode, char *pProgram)
     return ALLNOERROR;
 }
 
+/* ---- Wi-Fi: the radio starts off ---- */
+
+typedef struct {
+    uint32_t fUseDHCP, IPAddr, SubnetMask, Gateway, DNSAddr, DNSAltAddr, WINSAddr, WINSAltAddr;
+} WLANADPTINFO;
+
+typedef struct {
+    unsigned char SSID[32];
+    uint32_t authentication, encryption, adhoc, eap;
+    char key[80];
+} WLANCTL;
+
+typedef struct {
+    unsigned char SSID[32];
+    uint32_t SSIDLength;
+    unsigned char BSSID[6];
+} WLANCONNECTEDST;
+
+typedef struct {
+    uint32_t dwDataLen;
+    unsigned char *pData;
+} RAW_DATA;
+
+/* One network of NDIS_802_11_BSSID_LIST, 104 bytes. */
+typedef struct {
+    uint32_t Length;
+    unsigned char MacAddress[6];
+    unsigned char Reserved[2];
+    uint32_t SsidLength;
+    unsigned char Ssid[32];
+    uint32_t Privacy;
+    int32_t Rssi;
+    uint32_t NetworkTypeInUse;
+    uint32_t ConfigLength, BeaconPeriod, ATIMWindow, DSConfig, FHConfig[4];
+    uint32_t InfrastructureMode;
+    unsigned char SupportedRates[8];
+} NDIS_WLAN_BSSID;
+
+/* One record of GetWiFiBSSIDList, 76 bytes. */
+typedef struct {
+    unsigned char macAddress[6];
+    unsigned char ssid[32];
+    int32_t privacy, rssi, networkTypeInUse, configFreq, infrastructureMode;
+    unsigned char supportedRates[16];
+} BSSIDINFO;
+
+#define MAX_PREFERRED 32
+
+static unsigned char wifiPower;
+static WLANADPTINFO wlanIp;
+static WLANCTL preferred[MAX_PREFERRED];
+static int preferredCount;
+static int connectedAp = -1;          /* index in aps, -1 when not connected */
+static AccessPoint scanned[MAX_AP];
+static int scannedCount = -1;         /* -1 before any scan */
+static const unsigned char rates[8] = {0x82, 0x84, 0x8b, 0x96, 0x0c, 0x12, 0x18, 0x24};
+
+int SetWiFiPower(unsigned char onOff)
+{
+    load();
+    if (onOff > 1)
+        return ERROR_PARAMETER;
+    wifiPower = onOff;
+    if (!onOff) {
+        connectedAp = -1;
+        scannedCount = -1;
+    }
+    return ALLNOERROR;
+}
+
+int GetWiFiPower(unsigned char *onOff) { return getFlag(wifiPower, onOff); }
+
+int GetWlanIpInfo(WLANADPTINFO *pWlanAdptInfo)
+{
+    if (pWlanAdptInfo == NULL)
+        return ERROR_PARAMETER;
+    *pWlanAdptInfo = wlanIp;
+    return ALLNOERROR;
+}
+
+int SetWlanIpInfo(const WLANADPTINFO *pWlanAdptInfo)
+{
+    if (pWlanAdptInfo == NULL)
+        return ERROR_PARAMETER;
+    wlanIp = *pWlanAdptInfo;
+    return ALLNOERROR;
+}
+
+int AddWlanSsidToPreferredList(const WLANCTL *wlanCtl1)
+{
+    if (wlanCtl1 == NULL || wlanCtl1->SSID[0] == 0)
+        return ERROR_PARAMETER;
+    size_t len = strnlen((const char *)wlanCtl1->SSID, 32);
+    int i = 0;
+    while (i < preferredCount && !(strnlen((const char *)preferred[i].SSID, 32) == len &&
+                                   memcmp(preferred[i].SSID, wlanCtl1->SSID, len) == 0))
+        i++;
+    if (i == MAX_PREFERRED)
+        return ERROR_NOSPACE;
+    preferred[i] = *wlanCtl1;
+    if (i == preferredCount)
+        preferredCount++;
+    return ALLNOERROR;
+}
+
+/* A ULONG count, then per entry {ULONG SsidLength; UCHAR Ssid[32]}. */
+int GetWlanPreferredList(RAW_DATA *pPreferredList)
+{
+    if (pPreferredList == NULL)
+        return ERROR_PARAMETER;
+    uint32_t need = 4 + 36 * (uint32_t)preferredCount;
+    if (pPreferredList->pData == NULL || pPreferredList->dwDataLen < need) {
+        pPreferredList->dwDataLen = need;
+        return ERROR_NOSPACE;
+    }
+    unsigned char *p = pPreferredList->pData;
+    uint32_t count = (uint32_t)preferredCount;
+    memcpy(p, &count, 4);
+    for (int i = 0; i < preferredCount; i++) {
+        uint32_t len = (uint32_t)strnlen((const char *)preferred[i].SSID, 32);
+        memcpy(p + 4 + 36 * i, &len, 4);
+        memcpy(p + 8 + 36 * i, preferred[i].SSID, 32);
+    }
+    pPreferredList->dwDataLen = need;
+    return ALLNOERROR;
+}
+
+int ResetWlanPreferredList(void)
+{
+    preferredCount = 0;
+    return ALLNOERROR;
+}
+
+static int isPreferred(const AccessPoint *ap)
+{
+    size_t len = strlen(ap->ssid);
+    for (int i = 0; i < preferredCount; i++)
+        if (strnlen((const char *)preferred[i].SSID, 32) == len && memcmp(preferred[i].SSID, ap->ssid, len) == 0)
+            return 1;
+    return 0;
+}
+
+/* Joins the strongest network in range whose SSID is on the preferred list. */
+int ReconnectWlanPreferredList(void)
+{
+    load();
+    if (!wifiPower)
+        return ALLERROR;
+    connectedAp = -1;
+    for (int i = 0; i < apCount; i++)
+        if (isPreferred(&aps[i]) && (connectedAp < 0 || aps[i].rssi > aps[connectedAp].rssi))
+            connectedAp = i;
+    return connectedAp < 0 ? ALLERROR : ALLNOERROR;
+}
+
+int GetWlanConnectedStatus(WLANCONNECTEDST *pWlanConnSt)
+{
+    if (pWlanConnSt == NULL)
+        return ERROR_PARAMETER;
+    if (!wifiPower || connectedAp < 0)
+        return ALLERROR;
+    memset(pWlanConnSt, 0, sizeof *pWlanConnSt);
+    pWlanConnSt->SSIDLength = (uint32_t)strlen(aps[connectedAp].ssid);
+    memcpy(pWlanConnSt->SSID, aps[connectedAp].ssid, pWlanConnSt->SSIDLength);
+    memcpy(pWlanConnSt->BSSID, aps[connectedAp].bssid, 6);
+    return ALLNOERROR;
+}
+
+/* The channel's centre frequency in kHz. */
+static uint32_t channelKHz(int channel)
+{
+    if (channel == 14)
+        return 2484000;
+    return (uint32_t)(channel < 14 ? 2407 + 5 * channel : 5000 + 5 * channel) * 1000;
+}
+
+int GetWlanAvailableList(RAW_DATA *pAvailableList)
+{
+    load();
+    if (pAvailableList == NULL)
+        return ERROR_PARAMETER;
+    if (!wifiPower)
+        return ALLERROR;
+    uint32_t need = 4 + (uint32_t)(sizeof(NDIS_WLAN_BSSID) * apCount);
+    if (pAvailableList->pData == NULL || pAvailableList->dwDataLen < need) {
+        pAvailableList->dwDataLen = need;
+        return ERROR_NOSPACE;
+    }
+    uint32_t count = (uint32_t)apCount;
+    memcpy(pAvailableList->pData, &count, 4);
+    for (int i = 0; i < apCount; i++) {
+        NDIS_WLAN_BSSID b;
+        memset(&b, 0, sizeof b);
+        b.Length = sizeof b;
+        memcpy(b.MacAddress, aps[i].bssid, 6);
+        b.SsidLength = (uint32_t)strlen(aps[i].ssid);
+        memcpy(b.Ssid, aps[i].ssid, b.SsidLength);
+        b.Privacy = (uint32_t)aps[i].privacy;
+        b.Rssi = aps[i].rssi;
+        b.NetworkTypeInUse = 1;      /* direct sequence */
+        b.ConfigLength = 32;
+        b.BeaconPeriod = 100;
+        b.DSConfig = channelKHz(aps[i].channel);
+        b.InfrastructureMode = 1;    /* infrastructure */
+        memcpy(b.SupportedRates, rates, 8);
+        memcpy(pAvailableList->pData + 4 + sizeof b * i, &b, sizeof b);
+    }
+    pAvailableList->dwDataLen = need;
+    return ALLNOERROR;
+}
+
+/* Packed first octet most significant. */
+static uint64_t packMac(const unsigned char *mac)
+{
+    uint64_t v = 0;
+    for (int i = 0; i < 6; i++)
+        v = (v << 8) | mac[i];
+    return v;
+}
+
+int GetWiFiMac(uint64_t *WiFimac)
+{
+    load();
+    if (WiFimac == NULL)
+        return ERROR_PARAMETER;
+    *WiFimac = packMac(wifiMac);
+    return ALLNOERROR;
+}
+
+int ScanWiFiBSSID(void)
+{
+    load();
+    if (!wifiPower)
+        return ALLERROR;
+    memcpy(scanned, aps, sizeof aps);
+    scannedCount = apCount;
+    return ALLNOERROR;
+}
+
+/* An Int32 count, then a BSSIDINFO per network of the last scan: 1220 bytes at most. */
+int GetWiFiBSSIDList(unsigned char *buffer)
+{
+    if (buffer == NULL)
+        return ERROR_PARAMETER;
+    if (!wifiPower || scannedCount < 0)
+        return ALLERROR;
+    int32_t count = scannedCount;
+    memcpy(buffer, &count, 4);
+    for (int i = 0; i < scannedCount; i++) {
+        BSSIDINFO b;
+        memset(&b, 0, sizeof b);
+        memcpy(b.macAddress, scanned[i].bssid, 6);
+        memcpy(b.ssid, scanned[i].ssid, strlen(scanned[i].ssid));
+        b.privacy = scanned[i].privacy;
+        b.rssi = scanned[i].rssi;
+        b.networkTypeInUse = 1;
+        b.configFreq = scanned[i].channel;
+        b.infrastructureMode = 1;
+        memcpy(b.supportedRates, rates, 8);
+        memcpy(buffer + 4 + sizeof b * i, &b, sizeof b);
+    }
+    return ALLNOERROR;
+}
+
 /* ---- Reboot ---- */
 
 /* What runs goes off, the settings stay. */
@@ -498,5 +762,6 @@ int SystemSoftReset(void)
 {
     load();
     vibrator = 0;
+    SetWiFiPower(0);
     return ALLNOERROR;
 }

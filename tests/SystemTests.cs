@@ -99,10 +99,13 @@ namespace Talvavel.SystemAPI.Tests
             byte onOff = 0;
             Assert.Equal(1, Member.SetSysDevName("After Reset"));
             Assert.Equal(1, Member.SetVibratorPower(1));
+            Assert.Equal(1, Member.SetWiFiPower(1));
             Assert.Equal(1, Member.SystemSoftReset());
             Assert.Equal(1, Member.GetSysDevName(ref name));
             Assert.Equal("After Reset", name);
             Assert.Equal(1, Member.GetVibratorPower(ref onOff));
+            Assert.Equal(0, onOff);
+            Assert.Equal(1, Member.GetWiFiPower(ref onOff));
             Assert.Equal(0, onOff);
         }
     }

@@ -8,10 +8,12 @@
  * The build compiles it with gcc into SystemMobile.dll.so beside each program that runs the
  * library. Return codes are those of DataType.DataStruct.
  */
+#include <dirent.h>
 #include <stdint.h>
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
+#include <sys/stat.h>
 
 #define ALLNOERROR 0
 #define ERROR_NOSPACE 2
@@ -75,8 +77,9 @@ static char loaderBind[MAX_TEXT];
 
 static void copyText(char *dst, size_t size, const char *src)
 {
-    strncpy(dst, src, size - 1);
-    dst[size - 1] = '\0';
+    size_t n = strnlen(src, size - 1);
+    memcpy(dst, src, n);
+    dst[n] = '\0';
 }
 
 /* Reads "xx:xx:xx:xx:xx:xx" (or with '-') into six octets in written order. */
@@ -755,6 +758,362 @@ int GetWiFiBSSIDList(unsigned char *buffer)
     return ALLNOERROR;
 }
 
+/* ---- Bluetooth: the radio starts off and every other call needs it on ---- */
+
+#define BT_SPP_SERVICE 3
+#define BT_OPP_SERVICE 4
+#define BT_FTP_SERVICE 8
+
+typedef struct {
+    int fileType;                /* 0 file, 1 folder */
+    char filePath[1024];
+    char fileName[200];
+    int fileSize;
+} FTP_FILE_INFO;
+
+static int btPower;
+static int discovered = -1;      /* devices found in this discovery pass, -1 before any */
+static int browseService;        /* the service handle of the browse, 0 for none */
+static char browsePath[1024];    /* as the caller gave it */
+static char browseDir[MAX_PATH_LEN * 2 + 2];
+static struct dirent **browseEntries;
+static int browseCount, browseNext;
+
+/* Device handles are their line's number in the device file. */
+static BtDevice *deviceOf(int devInfo)
+{
+    return devInfo >= 1 && devInfo <= btCount ? &bts[devInfo - 1] : NULL;
+}
+
+/* A service handle is its device's handle times 16 plus its BT_*_SERVICE type. */
+static BtDevice *serviceOf(int serviceInfo, int *type)
+{
+    BtDevice *bt = deviceOf(serviceInfo >> 4);
+    *type = serviceInfo & 15;
+    return bt && *type <= 8 && bt->services[*type] ? bt : NULL;
+}
+
+static void endBrowse(void)
+{
+    for (int i = 0; i < browseCount; i++)
+        free(browseEntries[i]);
+    free(browseEntries);
+    browseEntries = NULL;
+    browseCount = browseNext = 0;
+    browseService = 0;
+}
+
+static void disconnect(BtDevice *bt)
+{
+    memset(bt->connected, 0, sizeof bt->connected);
+    if (browseService && deviceOf(browseService >> 4) == bt)
+        endBrowse();
+}
+
+/* A PIN of pinLen bytes, or up to its NUL when pinLen is negative. */
+static int pinMatches(const BtDevice *bt, const char *pin, int pinLen)
+{
+    if (bt->pin[0] == '\0')
+        return 1;
+    if (pin == NULL)
+        return 0;
+    size_t len = pinLen < 0 ? strnlen(pin, MAX_TEXT) : (size_t)pinLen;
+    return len == strlen(bt->pin) && memcmp(pin, bt->pin, len) == 0;
+}
+
+int StartBluetooth(void)
+{
+    load();
+    btPower = 1;
+    return ALLNOERROR;
+}
+
+int StopBluetooth(void)
+{
+    if (!btPower)
+        return ALLERROR;
+    btPower = 0;
+    discovered = -1;
+    for (int i = 0; i < btCount; i++)
+        disconnect(&bts[i]);
+    return ALLNOERROR;
+}
+
+int StartFindingDevice(void)
+{
+    if (!btPower)
+        return ALLERROR;
+    discovered = 0;
+    return ALLNOERROR;
+}
+
+int FindNextBTDevice(int32_t *devInfo)
+{
+    if (!btPower)
+        return ALLERROR;
+    if (devInfo == NULL)
+        return ERROR_PARAMETER;
+    if (discovered < 0 || discovered >= btCount)
+        return ALLERROR;
+    *devInfo = ++discovered;
+    return ALLNOERROR;
+}
+
+int FindService(int32_t targetService, int32_t devInfo, int32_t *serviceInfo)
+{
+    if (!btPower)
+        return ALLERROR;
+    BtDevice *bt = deviceOf(devInfo);
+    if (bt == NULL || serviceInfo == NULL || targetService < 1 || targetService > 8)
+        return ERROR_PARAMETER;
+    if (!bt->services[targetService])
+        return ALLERROR;
+    *serviceInfo = devInfo * 16 + targetService;
+    return ALLNOERROR;
+}
+
+int GetServiceType(int32_t serviceInfo, int32_t *servType)
+{
+    int type;
+    if (!btPower)
+        return ALLERROR;
+    if (serviceOf(serviceInfo, &type) == NULL || servType == NULL)
+        return ERROR_PARAMETER;
+    *servType = type;
+    return ALLNOERROR;
+}
+
+/* 0 not paired, 1 paired, 2 connected. */
+int GetBTConnStatus(int32_t serviceInfo, int32_t *status)
+{
+    int type;
+    if (!btPower)
+        return ALLERROR;
+    BtDevice *bt = serviceOf(serviceInfo, &type);
+    if (bt == NULL || status == NULL)
+        return ERROR_PARAMETER;
+    *status = bt->connected[type] ? 2 : bt->paired ? 1 : 0;
+    return ALLNOERROR;
+}
+
+/* Connects (1) or disconnects (0) the service that serviceInfo names. */
+int SetBTConnStatus(int32_t serviceType, int32_t onOff, int32_t devInfo, int32_t serviceInfo)
+{
+    int type;
+    if (!btPower)
+        return ALLERROR;
+    BtDevice *bt = serviceOf(serviceInfo, &type);
+    if (bt == NULL || onOff < 0 || onOff > 1)
+        return ERROR_PARAMETER;
+    if (onOff && !bt->paired)
+        return ALLERROR;
+    bt->connected[type] = onOff;
+    if (!onOff && browseService == serviceInfo)
+        endBrowse();
+    return ALLNOERROR;
+}
+
+int GetDeviceName(int32_t devInfo, char *outBuf, int bufSize)
+{
+    if (!btPower)
+        return ALLERROR;
+    BtDevice *bt = deviceOf(devInfo);
+    if (bt == NULL || outBuf == NULL)
+        return ERROR_PARAMETER;
+    if ((int)strlen(bt->name) + 1 > bufSize)
+        return ERROR_NOSPACE;
+    strcpy(outBuf, bt->name);
+    return ALLNOERROR;
+}
+
+int GetDeviceAddress(int32_t deviceInfo, uint64_t *btAddr)
+{
+    if (!btPower)
+        return ALLERROR;
+    BtDevice *bt = deviceOf(deviceInfo);
+    if (bt == NULL || btAddr == NULL)
+        return ERROR_PARAMETER;
+    *btAddr = packMac(bt->addr);
+    return ALLNOERROR;
+}
+
+int StartPairing(int32_t deviceInfo, const char *pinCode, int32_t pinCodeLen)
+{
+    if (!btPower)
+        return ALLERROR;
+    BtDevice *bt = deviceOf(deviceInfo);
+    if (bt == NULL || pinCodeLen < 0)
+        return ERROR_PARAMETER;
+    if (!pinMatches(bt, pinCode, pinCodeLen))
+        return ALLERROR;
+    bt->paired = 1;
+    return ALLNOERROR;
+}
+
+int StartUnpairing(int32_t deviceInfo)
+{
+    if (!btPower)
+        return ALLERROR;
+    BtDevice *bt = deviceOf(deviceInfo);
+    if (bt == NULL)
+        return ERROR_PARAMETER;
+    bt->paired = 0;
+    disconnect(bt);
+    return ALLNOERROR;
+}
+
+int GetSppComPort(int32_t serviceInfo, int32_t *comPort)
+{
+    int type;
+    if (!btPower)
+        return ALLERROR;
+    BtDevice *bt = serviceOf(serviceInfo, &type);
+    if (bt == NULL || type != BT_SPP_SERVICE || comPort == NULL)
+        return ERROR_PARAMETER;
+    *comPort = bt->comPort[type];
+    return ALLNOERROR;
+}
+
+int SetSppComPort(int32_t serviceInfo, int32_t comPort)
+{
+    int type;
+    if (!btPower)
+        return ALLERROR;
+    BtDevice *bt = serviceOf(serviceInfo, &type);
+    if (bt == NULL || type != BT_SPP_SERVICE)
+        return ERROR_PARAMETER;
+    bt->comPort[type] = comPort;
+    return ALLNOERROR;
+}
+
+/* Finds the device by address, pairs with the PIN, connects the service. */
+int ConnectByMacAddr(uint64_t deviceMacAddr, int32_t targetService, const char *pinCode, int32_t sppComPort,
+                     int32_t *deviceInfo, int32_t *serviceInfo)
+{
+    if (!btPower)
+        return ALLERROR;
+    if (deviceInfo == NULL || serviceInfo == NULL || targetService < 1 || targetService > 8)
+        return ERROR_PARAMETER;
+    int i = 0;
+    while (i < btCount && packMac(bts[i].addr) != deviceMacAddr)
+        i++;
+    if (i == btCount || !bts[i].services[targetService] || !pinMatches(&bts[i], pinCode, -1))
+        return ALLERROR;
+    bts[i].paired = 1;
+    bts[i].connected[targetService] = 1;
+    if (targetService == BT_SPP_SERVICE)
+        bts[i].comPort[targetService] = sppComPort;
+    *deviceInfo = i + 1;
+    *serviceInfo = (i + 1) * 16 + targetService;
+    return ALLNOERROR;
+}
+
+/* The connected service's device, with storage, or NULL with the code to return. */
+static BtDevice *storageOf(int serviceInfo, int *type, int *code)
+{
+    BtDevice *bt = serviceOf(serviceInfo, type);
+    *code = !btPower ? ALLERROR : bt == NULL ? ERROR_PARAMETER
+          : !bt->connected[*type] || bt->folder[0] == '\0' ? ALLERROR : ALLNOERROR;
+    return *code == ALLNOERROR ? bt : NULL;
+}
+
+static int copyFile(const char *from, const char *folder, const char *name)
+{
+    char to[MAX_PATH_LEN + 256];
+    snprintf(to, sizeof to, "%s/%s", folder, name);
+    FILE *in = fopen(from, "rb");
+    FILE *out = in ? fopen(to, "wb") : NULL;
+    char buf[4096];
+    size_t n;
+    int ok = out != NULL;
+    while (ok && (n = fread(buf, 1, sizeof buf, in)) > 0)
+        ok = fwrite(buf, 1, n, out) == n;
+    if (in)
+        fclose(in);
+    if (out && fclose(out) != 0)
+        ok = 0;
+    return ok ? ALLNOERROR : ALLERROR;
+}
+
+static int notDots(const struct dirent *e)
+{
+    return strcmp(e->d_name, ".") != 0 && strcmp(e->d_name, "..") != 0;
+}
+
+/* Opens a folder of the device's storage, its path relative to the storage. */
+int StartBrowse(int32_t serviceInfo, const char *argetPath)
+{
+    int type, code;
+    BtDevice *bt = storageOf(serviceInfo, &type, &code);
+    if (bt == NULL)
+        return code;
+    if (type != BT_FTP_SERVICE || argetPath == NULL)
+        return ERROR_PARAMETER;
+    endBrowse();
+    copyText(browsePath, sizeof browsePath, argetPath);
+    snprintf(browseDir, sizeof browseDir, "%s/%s", bt->folder, browsePath);
+    int n = scandir(browseDir, &browseEntries, notDots, alphasort);
+    if (n < 0) {
+        browseEntries = NULL;
+        return ALLERROR;
+    }
+    browseCount = n;
+    browseService = serviceInfo;
+    return ALLNOERROR;
+}
+
+int GetNextFile(int32_t serviceInfo, FTP_FILE_INFO *fileInfo)
+{
+    if (!btPower)
+        return ALLERROR;
+    if (fileInfo == NULL)
+        return ERROR_PARAMETER;
+    if (serviceInfo != browseService || browseNext >= browseCount)
+        return ALLERROR;
+    const char *name = browseEntries[browseNext++]->d_name;
+    char full[MAX_PATH_LEN * 3];
+    struct stat st;
+    snprintf(full, sizeof full, "%s/%s", browseDir, name);
+    if (stat(full, &st) != 0)
+        return ALLERROR;
+    memset(fileInfo, 0, sizeof *fileInfo);
+    fileInfo->fileType = S_ISDIR(st.st_mode) ? 1 : 0;
+    copyText(fileInfo->filePath, sizeof fileInfo->filePath, browsePath);
+    copyText(fileInfo->fileName, sizeof fileInfo->fileName, name);
+    fileInfo->fileSize = S_ISDIR(st.st_mode) ? 0 : (int)st.st_size;
+    return ALLNOERROR;
+}
+
+/* Copies a local file into the browsed folder (FTP) or the storage's top (OPP). */
+int PutFile(int32_t serviceInfo, const char *filePath, void *progressBar)
+{
+    int type, code;
+    BtDevice *bt = storageOf(serviceInfo, &type, &code);
+    if (bt == NULL)
+        return code;
+    if ((type != BT_FTP_SERVICE && type != BT_OPP_SERVICE) || filePath == NULL)
+        return ERROR_PARAMETER;
+    const char *slash = strrchr(filePath, '/');
+    const char *folder = type == BT_FTP_SERVICE && browseService == serviceInfo ? browseDir : bt->folder;
+    return copyFile(filePath, folder, slash ? slash + 1 : filePath);
+}
+
+/* Copies the remote file named by filePath and fileName into the handheld's store. */
+int GetFile(int32_t serviceInfo, FTP_FILE_INFO *fileInfo, void *progressBar)
+{
+    int type, code;
+    BtDevice *bt = storageOf(serviceInfo, &type, &code);
+    if (bt == NULL)
+        return code;
+    if (type != BT_FTP_SERVICE || fileInfo == NULL || fileInfo->fileName[0] == '\0')
+        return ERROR_PARAMETER;
+    if (store[0] == '\0')
+        return ALLERROR;
+    char from[MAX_PATH_LEN * 3];
+    snprintf(from, sizeof from, "%s/%s/%s", bt->folder, fileInfo->filePath, fileInfo->fileName);
+    return copyFile(from, store, fileInfo->fileName);
+}
+
 /* ---- Reboot ---- */
 
 /* What runs goes off, the settings stay. */
@@ -763,5 +1122,6 @@ int SystemSoftReset(void)
     load();
     vibrator = 0;
     SetWiFiPower(0);
+    StopBluetooth();
     return ALLNOERROR;
 }

@@ -100,6 +100,7 @@ namespace Talvavel.SystemAPI.Tests
             Assert.Equal(1, Member.SetSysDevName("After Reset"));
             Assert.Equal(1, Member.SetVibratorPower(1));
             Assert.Equal(1, Member.SetWiFiPower(1));
+            Assert.Equal(1, Member.StartBluetooth());
             Assert.Equal(1, Member.SystemSoftReset());
             Assert.Equal(1, Member.GetSysDevName(ref name));
             Assert.Equal("After Reset", name);
@@ -107,6 +108,7 @@ namespace Talvavel.SystemAPI.Tests
             Assert.Equal(0, onOff);
             Assert.Equal(1, Member.GetWiFiPower(ref onOff));
             Assert.Equal(0, onOff);
+            Assert.Equal(0, Member.StartFindingDevice());
         }
     }
 }

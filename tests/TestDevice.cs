@@ -30,6 +30,7 @@ namespace Talvavel.SystemAPI.Tests
             Folder = Path.Combine(Path.GetTempPath(), "systemapi-tests-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Path.Combine(Folder, "store"));
             Directory.CreateDirectory(Path.Combine(Folder, "share", "docs"));
+            Directory.CreateDirectory(Path.Combine(Folder, "share", "inbox"));
             File.WriteAllText(Path.Combine(Folder, "share", "docs", "a.txt"), "alpha");
             File.WriteAllText(Path.Combine(Folder, "share", "docs", "b.txt"), "bravo!");
             string file = Path.Combine(Folder, "device.txt");

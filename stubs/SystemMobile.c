@@ -1114,6 +1114,156 @@ int GetFile(int32_t serviceInfo, FTP_FILE_INFO *fileInfo, void *progressBar)
     return copyFile(from, store, fileInfo->fileName);
 }
 
+/* ---- Camera ---- */
+
+typedef struct {
+    int AutoExposure;
+    int AutoWhiteBalance;
+    int ImageFormat;             /* 0 JPEG; 1, BMP, is not supported */
+    char lpPathName[500];
+    int PathSize;
+    char lpFileName[500];
+    int FileSize;
+} PICSTATE;
+
+/* A blank placeholder picture: a baseline JPEG of one white 8x8 greyscale block, with one-code
+   Huffman tables (DC category 10 for the value 1016, AC end of block). */
+static const unsigned char blankJpeg[] = {
+    0xFF, 0xD8,
+    0xFF, 0xDB, 0x00, 0x43, 0x00,
+    1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1,
+    1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1,
+    0xFF, 0xC0, 0x00, 0x0B, 0x08, 0x00, 0x08, 0x00, 0x08, 0x01, 0x01, 0x11, 0x00,
+    0xFF, 0xC4, 0x00, 0x14, 0x00, 1, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0x0A,
+    0xFF, 0xC4, 0x00, 0x14, 0x10, 1, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0x00,
+    0xFF, 0xDA, 0x00, 0x08, 0x01, 0x01, 0x00, 0x00, 0x3F, 0x00,
+    0x7F, 0x0F,
+    0xFF, 0xD9,
+};
+
+static int cameraOn, previewOn, previewX, previewY, feature, resolution;
+static int graph;                /* 0 none, 1 built and halted, 2 running */
+static PICSTATE picState;
+
+int EnableCamera(void *wnd, int32_t onOff)
+{
+    if (onOff < 0 || onOff > 1)
+        return ERROR_PARAMETER;
+    cameraOn = onOff;
+    if (!onOff)
+        previewOn = graph = 0;
+    return ALLNOERROR;
+}
+
+int EnablePreviewWindow(int32_t onOff)
+{
+    if (!cameraOn)
+        return ALLERROR;
+    if (onOff < 0 || onOff > 1)
+        return ERROR_PARAMETER;
+    previewOn = onOff;
+    return ALLNOERROR;
+}
+
+void SetPreviewLocation(int32_t posX, int32_t posY)
+{
+    previewX = posX;
+    previewY = posY;
+}
+
+int GetPreviewLocation(int32_t *posX, int32_t *posY)
+{
+    if (posX == NULL || posY == NULL)
+        return ERROR_PARAMETER;
+    *posX = previewX;
+    *posY = previewY;
+    return ALLNOERROR;
+}
+
+int SetStillCaptureState(const PICSTATE *picInfo)
+{
+    if (picInfo == NULL || picInfo->ImageFormat != 0)
+        return ERROR_PARAMETER;
+    picState = *picInfo;
+    return ALLNOERROR;
+}
+
+int GetStillCaptureState(PICSTATE *picInfo)
+{
+    if (picInfo == NULL)
+        return ERROR_PARAMETER;
+    *picInfo = picState;
+    return ALLNOERROR;
+}
+
+/* Writes the placeholder picture to lpPathName joined with lpFileName. */
+int StartStillCapture(int32_t playSound)
+{
+    if (!cameraOn || picState.lpFileName[0] == '\0')
+        return ALLERROR;
+    char path[1024];
+    snprintf(path, sizeof path, "%s/%s", picState.lpPathName, picState.lpFileName);
+    FILE *f = fopen(path, "wb");
+    if (f == NULL)
+        return ALLERROR;
+    size_t n = fwrite(blankJpeg, 1, sizeof blankJpeg, f);
+    return fclose(f) == 0 && n == sizeof blankJpeg ? ALLNOERROR : ALLERROR;
+}
+
+int SetFeature(int32_t level)
+{
+    feature = level;
+    return ALLNOERROR;
+}
+
+int GetFeature(int32_t *level)
+{
+    if (level == NULL)
+        return ERROR_PARAMETER;
+    *level = feature;
+    return ALLNOERROR;
+}
+
+int SetCameraResolution(int32_t resValue)
+{
+    if (resValue < 0 || resValue > 4)
+        return ERROR_PARAMETER;
+    resolution = resValue;
+    return ALLNOERROR;
+}
+
+int GetCameraResolution(int32_t *resValue)
+{
+    if (resValue == NULL)
+        return ERROR_PARAMETER;
+    *resValue = resolution;
+    return ALLNOERROR;
+}
+
+int StartGraph(void)
+{
+    if (!cameraOn || graph == 2)
+        return ALLERROR;
+    graph = 2;
+    return ALLNOERROR;
+}
+
+int HaltGraph(void)
+{
+    if (graph != 2)
+        return ALLERROR;
+    graph = 1;
+    return ALLNOERROR;
+}
+
+int TerminateGraph(void)
+{
+    if (graph == 0)
+        return ALLERROR;
+    graph = 0;
+    return ALLNOERROR;
+}
+
 /* ---- Reboot ---- */
 
 /* What runs goes off, the settings stay. */
@@ -1123,5 +1273,6 @@ int SystemSoftReset(void)
     vibrator = 0;
     SetWiFiPower(0);
     StopBluetooth();
+    EnableCamera(NULL, 0);
     return ALLNOERROR;
 }

@@ -101,6 +101,7 @@ namespace Talvavel.SystemAPI.Tests
             Assert.Equal(1, Member.SetVibratorPower(1));
             Assert.Equal(1, Member.SetWiFiPower(1));
             Assert.Equal(1, Member.StartBluetooth());
+            Assert.Equal(1, Member.EnableCamera(IntPtr.Zero, 1));
             Assert.Equal(1, Member.SystemSoftReset());
             Assert.Equal(1, Member.GetSysDevName(ref name));
             Assert.Equal("After Reset", name);
@@ -109,6 +110,7 @@ namespace Talvavel.SystemAPI.Tests
             Assert.Equal(1, Member.GetWiFiPower(ref onOff));
             Assert.Equal(0, onOff);
             Assert.Equal(0, Member.StartFindingDevice());
+            Assert.Equal(0, Member.StartGraph());
         }
     }
 }

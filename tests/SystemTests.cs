@@ -27,7 +27,7 @@ namespace Talvavel.SystemAPI.Tests
         }
 
         [Fact]
-        public void DeviceIdentityComesFromTheDevice()
+        public void DeviceIdentityComesFromTheDeviceAsWritten()
         {
             Guid uuid = Guid.Empty;
             Assert.Equal(1, Member.GetHALUUID(ref uuid));
@@ -35,28 +35,16 @@ namespace Talvavel.SystemAPI.Tests
 
             Member.SysInfo info = new Member.SysInfo();
             Assert.Equal(1, Member.GetSysInfo(ref info));
+            // Texts end at their first NUL, on the char fields and on the byte fields OsVer and
+            // BootloaderVer alike.
             Assert.Equal("Test unit", info.DevDesc);
-            Assert.Equal("2026/01/02", info.ManuDate);
-            Assert.Equal("490154203237518", info.IMEI);
-        }
-
-        [Fact]
-        public void SysInfoTextsEndAtTheirFirstNul()
-        {
-            Member.SysInfo info = new Member.SysInfo();
-            Assert.Equal(1, Member.GetSysInfo(ref info));
-            // Char fields and the byte fields OsVer and BootloaderVer take different paths.
             Assert.Equal("C1", info.DevCFG);
+            Assert.Equal("Test Devices Manufacturing Co", info.Manufactory);
+            Assert.Equal("2026/01/02", info.ManuDate);
             Assert.Equal("OS 1.0", info.OsVer);
             Assert.Equal("Boot 2.0", info.BootloaderVer);
-            Assert.Equal("Test Devices Manufacturing Co", info.Manufactory);
-        }
-
-        [Fact]
-        public void AddressesPrintAsWrittenFromTheirStoredOrders()
-        {
-            Member.SysInfo info = new Member.SysInfo();
-            Assert.Equal(1, Member.GetSysInfo(ref info));
+            Assert.Equal("490154203237518", info.IMEI);
+            // Stored last octet first and in written order, both print as written.
             Assert.Equal("0123456789AB", info.BTAddress);
             Assert.Equal("123456789ABC", info.WiFiAddress);
         }

@@ -38,6 +38,7 @@ namespace Talvavel.SystemAPI.Tests
             // The stand-in reads the native environment, which Environment.SetEnvironmentVariable
             // does not change on Linux.
             setenv("SYSTEMMOBILE_DEVICE", file, 1);
+            AppDomain.CurrentDomain.ProcessExit += (sender, e) => Directory.Delete(Folder, true);
         }
     }
 }

@@ -82,11 +82,11 @@ static void copyText(char *dst, size_t size, const char *src)
     dst[n] = '\0';
 }
 
-/* Reads "xx:xx:xx:xx:xx:xx" (or with '-') into six octets in written order. */
+/* Reads "xx:xx:xx:xx:xx:xx" into six octets in written order. */
 static int parseMac(const char *text, unsigned char *mac)
 {
     unsigned int b[6];
-    if (sscanf(text, "%2x%*1[:-]%2x%*1[:-]%2x%*1[:-]%2x%*1[:-]%2x%*1[:-]%2x",
+    if (sscanf(text, "%2x:%2x:%2x:%2x:%2x:%2x",
                &b[0], &b[1], &b[2], &b[3], &b[4], &b[5]) != 6)
         return 0;
     for (int i = 0; i < 6; i++)
@@ -101,7 +101,7 @@ static void parseUuid(const char *text)
     int n = 0;
     for (const char *p = text; *p && n < 32; p++) {
         unsigned int v;
-        if (*p == '-' || *p == '{' || *p == '}')
+        if (*p == '-')
             continue;
         if (sscanf(p, "%1x", &v) != 1)
             return;
@@ -210,10 +210,9 @@ static void readLine(char *line, const char *dir)
         BtDevice *bt = &bts[btCount];
         char *addr = nextField(&rest), *pin = nextField(&rest), *services = nextField(&rest);
         char *folder = nextField(&rest), *name = restField(&rest);
+        memset(bt, 0, sizeof *bt);
         if (name == NULL || !parseMac(addr, bt->addr))
             return;
-        memset(bt, 0, sizeof *bt);
-        parseMac(addr, bt->addr);
         copyText(bt->pin, sizeof bt->pin, strcmp(pin, "-") == 0 ? "" : pin);
         for (char *s = strtok(services, ","); s; s = strtok(NULL, ",")) {
             int type = atoi(s);
@@ -582,15 +581,23 @@ int SetWlanIpInfo(const WLANADPTINFO *pWlanAdptInfo)
     return ALLNOERROR;
 }
 
+/* The preferred entry with this SSID (at most 32 bytes), or -1. */
+static int preferredIndex(const char *ssid)
+{
+    size_t len = strnlen(ssid, 32);
+    for (int i = 0; i < preferredCount; i++)
+        if (strnlen((const char *)preferred[i].SSID, 32) == len && memcmp(preferred[i].SSID, ssid, len) == 0)
+            return i;
+    return -1;
+}
+
 int AddWlanSsidToPreferredList(const WLANCTL *wlanCtl1)
 {
     if (wlanCtl1 == NULL || wlanCtl1->SSID[0] == 0)
         return ERROR_PARAMETER;
-    size_t len = strnlen((const char *)wlanCtl1->SSID, 32);
-    int i = 0;
-    while (i < preferredCount && !(strnlen((const char *)preferred[i].SSID, 32) == len &&
-                                   memcmp(preferred[i].SSID, wlanCtl1->SSID, len) == 0))
-        i++;
+    int i = preferredIndex((const char *)wlanCtl1->SSID);
+    if (i < 0)
+        i = preferredCount;
     if (i == MAX_PREFERRED)
         return ERROR_NOSPACE;
     preferred[i] = *wlanCtl1;
@@ -627,15 +634,6 @@ int ResetWlanPreferredList(void)
     return ALLNOERROR;
 }
 
-static int isPreferred(const AccessPoint *ap)
-{
-    size_t len = strlen(ap->ssid);
-    for (int i = 0; i < preferredCount; i++)
-        if (strnlen((const char *)preferred[i].SSID, 32) == len && memcmp(preferred[i].SSID, ap->ssid, len) == 0)
-            return 1;
-    return 0;
-}
-
 /* Joins the strongest network in range whose SSID is on the preferred list. */
 int ReconnectWlanPreferredList(void)
 {
@@ -644,7 +642,7 @@ int ReconnectWlanPreferredList(void)
         return ALLERROR;
     connectedAp = -1;
     for (int i = 0; i < apCount; i++)
-        if (isPreferred(&aps[i]) && (connectedAp < 0 || aps[i].rssi > aps[connectedAp].rssi))
+        if (preferredIndex(aps[i].ssid) >= 0 && (connectedAp < 0 || aps[i].rssi > aps[connectedAp].rssi))
             connectedAp = i;
     return connectedAp < 0 ? ALLERROR : ALLNOERROR;
 }

@@ -22,20 +22,11 @@ namespace DeviceInfo
             Console.WriteLine("Library version: {0}", version);
 
             string devName = "";
-            if (args.Length > 0)
-            {
-                if (Member.SetSysDevName(args[0]) == 0)
-                    return Fail("SetSysDevName");
-                if (Member.GetSysDevName(ref devName) == 0)
-                    return Fail("GetSysDevName");
-                Console.WriteLine("Device name set, read back: {0}", devName);
-            }
-            else
-            {
-                if (Member.GetSysDevName(ref devName) == 0)
-                    return Fail("GetSysDevName");
-                Console.WriteLine("Device name: {0}", devName);
-            }
+            if (args.Length > 0 && Member.SetSysDevName(args[0]) == 0)
+                return Fail("SetSysDevName");
+            if (Member.GetSysDevName(ref devName) == 0)
+                return Fail("GetSysDevName");
+            Console.WriteLine(args.Length > 0 ? "Device name set, read back: {0}" : "Device name: {0}", devName);
 
             Guid uuid = Guid.Empty;
             if (Member.GetHALUUID(ref uuid) == 0)

@@ -82,6 +82,10 @@ namespace Talvavel.SystemAPI.Tests
             Member.Raw_Data list = new Member.Raw_Data { dwDataLen = 39 };
             Assert.Equal(0, Member.GetWlanPreferredList(ref list));
             Assert.Equal(TestDevice.ERROR_NOSPACE, Member.GetErrorCode());
+            Assert.Equal(40u, list.dwDataLen);
+            Assert.Equal(1, Member.GetWlanPreferredList(ref list));
+            Assert.Equal(1u, BitConverter.ToUInt32(list.pData, 0));
+            Assert.Equal("Alpha", Encoding.ASCII.GetString(list.pData, 8, 5));
         }
 
         [Fact]
@@ -102,9 +106,13 @@ namespace Talvavel.SystemAPI.Tests
         public void AvailableListDescribesTheNetworksInRange()
         {
             Assert.Equal(1, Member.SetWiFiPower(1));
-            Member.Raw_Data list = new Member.Raw_Data { dwDataLen = 1024 };
+            Member.Raw_Data list = new Member.Raw_Data { dwDataLen = 100 };
+            Assert.Equal(0, Member.GetWlanAvailableList(ref list));
+            Assert.Equal(TestDevice.ERROR_NOSPACE, Member.GetErrorCode());
+            Assert.Equal(4u + 3 * 104, list.dwDataLen);
             Assert.Equal(1, Member.GetWlanAvailableList(ref list));
             byte[] d = list.pData;
+            Assert.Equal(316, d.Length);
             Assert.Equal(3u, BitConverter.ToUInt32(d, 0));
             Assert.Equal(104u, BitConverter.ToUInt32(d, 4));
             Assert.Equal(new byte[] { 0x0A, 0, 0, 0, 0, 1 }, d[8..14]);

@@ -1290,13 +1290,13 @@ namespace Talvavel.SystemAPI
                     rtVal = global::SystemAPI.Function.GetWlanPreferredList(ref info);
                 }
             }
+            // dwDataLen comes back as the length the device needs, on success and failure alike.
+            preferredList.dwDataLen = info.dwDataLen;
             // On failure pData is left unchanged and the filled buffer is dropped.
             if (rtVal == 0x00)
             {
                 preferredList.pData = new byte[preferredList.dwDataLen];
-                // On success pData is the pinned buffer itself, holding exactly dwDataLen bytes.
-                // dwDataLen is returned as the caller passed it, not updated from the native
-                // struct.
+                // On success pData is the pinned buffer itself, as long as the caller's buffer.
                 preferredList.pData = srcPacket;
                 return 1;
             }
@@ -1332,11 +1332,11 @@ namespace Talvavel.SystemAPI
                     rtVal = global::SystemAPI.Function.GetWlanAvailableList(ref info);
                 }
             }
+            availableList.dwDataLen = info.dwDataLen;
             if (rtVal == 0x00)
             {
                 availableList.pData = new byte[availableList.dwDataLen];
-                // pData receives the filled buffer of dwDataLen bytes. dwDataLen itself is left as
-                // passed.
+                // pData receives the filled buffer; dwDataLen is the length the device needs.
                 availableList.pData = srcPacket;
                 return 1;
             }

@@ -26,12 +26,12 @@ namespace SystemAPI
         public static extern int GetSysInfo(ref DataStruct.SYSINFO psysinfo);
 
         /// <summary>
-        /// A .NET string is immutable and is marshaled as an in-parameter. Any name written into
-        /// pdevname by native code does not come back to the caller. namesize is a byte, so the
-        /// size passed cannot exceed 255.
+        /// The native code writes the name into pdevname as UTF-16 characters, and the [Out] char
+        /// array brings it back to the caller. namesize is a byte, so the size passed cannot
+        /// exceed 255.
         /// </summary>
-        [DllImport("SystemMobile.dll")]
-        public static extern int GetSysDevName([MarshalAs(UnmanagedType.LPWStr)]string pdevname, byte namesize);
+        [DllImport("SystemMobile.dll", CharSet = CharSet.Unicode)]
+        public static extern int GetSysDevName([Out] char[] pdevname, byte namesize);
 
         /// <summary>
         /// The char array is marshaled with CharSet.Auto, so the native side receives UTF-16

@@ -278,13 +278,14 @@ namespace Talvavel.SystemAPI
             byte textLength = 0xFF;
 
             char[] szTemp = new char[textLength];
-            // The string starts as 255 NUL characters. After the call the text is cut at the first
+            // The buffer starts as 255 NUL characters. After the call the text is cut at the first
             // NUL, so a name without a terminator keeps all 255 characters.
             string szbTemp = new string(szTemp);
 
-            rtVal = global::SystemAPI.Function.GetSysDevName(szbTemp, textLength);
+            rtVal = global::SystemAPI.Function.GetSysDevName(szTemp, textLength);
             if (rtVal == 0x0000)
             {
+                szbTemp = new string(szTemp);
                 getsubstring(ref szbTemp);
                 devName = szbTemp;
                 return 1;

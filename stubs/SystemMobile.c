@@ -591,16 +591,16 @@ static int preferredIndex(const char *ssid)
     return -1;
 }
 
-int AddWlanSsidToPreferredList(const WLANCTL *wlanCtl1)
+int AddWlanSsidToPreferredList(const WLANCTL *wlanCtl)
 {
-    if (wlanCtl1 == NULL || wlanCtl1->SSID[0] == 0)
+    if (wlanCtl == NULL || wlanCtl->SSID[0] == 0)
         return ERROR_PARAMETER;
-    int i = preferredIndex((const char *)wlanCtl1->SSID);
+    int i = preferredIndex((const char *)wlanCtl->SSID);
     if (i < 0)
         i = preferredCount;
     if (i == MAX_PREFERRED)
         return ERROR_NOSPACE;
-    preferred[i] = *wlanCtl1;
+    preferred[i] = *wlanCtl;
     if (i == preferredCount)
         preferredCount++;
     return ALLNOERROR;
@@ -1039,16 +1039,16 @@ static int notDots(const struct dirent *e)
 }
 
 /* Opens a folder of the device's storage, its path relative to the storage. */
-int StartBrowse(int32_t serviceInfo, const char *argetPath)
+int StartBrowse(int32_t serviceInfo, const char *targetPath)
 {
     int type, code;
     BtDevice *bt = storageOf(serviceInfo, &type, &code);
     if (bt == NULL)
         return code;
-    if (type != BT_FTP_SERVICE || argetPath == NULL)
+    if (type != BT_FTP_SERVICE || targetPath == NULL)
         return ERROR_PARAMETER;
     endBrowse();
-    copyText(browsePath, sizeof browsePath, argetPath);
+    copyText(browsePath, sizeof browsePath, targetPath);
     snprintf(browseDir, sizeof browseDir, "%s/%s", bt->folder, browsePath);
     int n = scandir(browseDir, &browseEntries, notDots, alphasort);
     if (n < 0) {

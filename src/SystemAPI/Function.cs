@@ -165,7 +165,7 @@ namespace SystemAPI
         public static extern int SetWlanIpInfo(ref DataStruct.WLANADPTINFO pWlanAdptInfo);
 
         [DllImport("SystemMobile.dll", CharSet = CharSet.Auto)]
-        public static extern int AddWlanSsidToPreferredList(ref DataStruct.WLANCTL wlanCtl1);
+        public static extern int AddWlanSsidToPreferredList(ref DataStruct.WLANCTL wlanCtl);
 
         /// <summary>
         /// The list is returned as a RAW_DATA block. Its contents must be read from pData using
@@ -239,7 +239,7 @@ namespace SystemAPI
         /// any terminator.
         /// </summary>
         [DllImport("SystemMobile.dll")]
-        public static extern int StartBrowse(Int32 serviceInfo, byte[] argetPath);
+        public static extern int StartBrowse(Int32 serviceInfo, byte[] targetPath);
 
         [DllImport("SystemMobile.dll", CharSet = CharSet.Auto)]
         public static extern int GetNextFile(Int32 serviceInfo, ref DataStruct.FTP_FILE_INFO fileInfo);

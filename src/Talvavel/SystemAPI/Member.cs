@@ -278,14 +278,13 @@ namespace Talvavel.SystemAPI
             byte textLength = 0xFF;
 
             char[] szTemp = new char[textLength];
-            // The buffer starts as 255 NUL characters. After the call the text is cut at the first
-            // NUL, so a name without a terminator keeps all 255 characters.
-            string szbTemp = new string(szTemp);
 
             rtVal = global::SystemAPI.Function.GetSysDevName(szTemp, textLength);
             if (rtVal == 0x0000)
             {
-                szbTemp = new string(szTemp);
+                // The buffer starts as 255 NUL characters. The text is cut at the first NUL, so a
+                // name without a terminator keeps all 255 characters.
+                string szbTemp = new string(szTemp);
                 getsubstring(ref szbTemp);
                 devName = szbTemp;
                 return 1;
@@ -830,11 +829,8 @@ namespace Talvavel.SystemAPI
         {
             int rtVal = 0x0000;
             errCode = 0x0000;
-            // KEY_RSTRIGGER is 0x100, so this array has 256 chars. The next line replaces it with
-            // the program's own chars, so the native side receives exactly program.Length chars. A
-            // null program throws.
-            char[] szbTemp = new char[KEY_RSTRIGGER];
-            szbTemp = program.ToCharArray();
+            // The native side receives exactly program.Length chars. A null program throws.
+            char[] szbTemp = program.ToCharArray();
             rtVal = global::SystemAPI.Function.SetButtonAssignment(buttonID, keyCode, szbTemp);
             if (rtVal == 0x00)
                 return 1;
@@ -857,9 +853,8 @@ namespace Talvavel.SystemAPI
         {
             int rtVal = 0x0000;
             errCode = 0x0000;
-            // 256-char receive buffer, sized by KEY_RSTRIGGER (0x100). The program name is trimmed
-            // at the first NUL after the call.
-            char[] szbTemp = new char[KEY_RSTRIGGER];
+            // 256-char receive buffer. The program name is trimmed at the first NUL after the call.
+            char[] szbTemp = new char[256];
             rtVal = global::SystemAPI.Function.GetButtonAssignment(buttonID, ref keyCode, szbTemp);
             if (rtVal == 0x00)
             {
@@ -1097,7 +1092,7 @@ namespace Talvavel.SystemAPI
         {
             int rtVal = 0x0000;
             errCode = 0x0000;
-            string[] tmpArray = new string[4];
+            string[] tmpArray;
             DataType.DataStruct.WLANADPTINFO info = new DataType.DataStruct.WLANADPTINFO();
             // The DHCP flag is copied as given. All seven addresses are still converted and sent
             // whatever its value.
@@ -1296,7 +1291,6 @@ namespace Talvavel.SystemAPI
             // On failure pData is left unchanged and the filled buffer is dropped.
             if (rtVal == 0x00)
             {
-                preferredList.pData = new byte[preferredList.dwDataLen];
                 // On success pData is the pinned buffer itself, as long as the caller's buffer.
                 preferredList.pData = srcPacket;
                 return 1;
@@ -1336,7 +1330,6 @@ namespace Talvavel.SystemAPI
             availableList.dwDataLen = info.dwDataLen;
             if (rtVal == 0x00)
             {
-                availableList.pData = new byte[availableList.dwDataLen];
                 // pData receives the filled buffer; dwDataLen is the length the device needs.
                 availableList.pData = srcPacket;
                 return 1;
@@ -1362,15 +1355,13 @@ namespace Talvavel.SystemAPI
             rtVal = global::SystemAPI.Function.GetWlanConnectedStatus(ref info);
             if (rtVal == 0x00)
             {
-                wlanConnSt.BSSID = new byte[6];
                 // The SSID is decoded from exactly 32 ASCII bytes and cut at the first NUL.
                 // SSIDLength is copied separately from the native value, so it may differ from the
                 // trimmed string's length.
                 wlanConnSt.SSID = System.Text.Encoding.ASCII.GetString(info.SSID,0,32);
                 getsubstring(ref wlanConnSt.SSID);
                 wlanConnSt.SSIDLength = info.SSIDLength;
-                // BSSID ends up referring to the array from the native struct. The 6-byte array
-                // assigned just above is replaced.
+                // BSSID refers to the array from the native struct.
                 wlanConnSt.BSSID = info.BSSID;
                 return 1;
             }

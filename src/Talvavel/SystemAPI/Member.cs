@@ -1008,7 +1008,7 @@ namespace Talvavel.SystemAPI
                 {
                     for (int i = 0; i < tmpArray.Length; i++)
                     {
-                        tmpArray[i] = Convert.ToInt32(Convert.ToString((long)info.IPAddr, 16).PadLeft(8, '0').Substring(i * 2, 2), 16).ToString();
+                        tmpArray[i] = Convert.ToInt32(Convert.ToString(info.IPAddr, 16).PadLeft(8, '0').Substring(i * 2, 2), 16).ToString();
                     }
                     adpt.IPAddr = String.Join(".", tmpArray);
                 }
@@ -1018,7 +1018,7 @@ namespace Talvavel.SystemAPI
                 {
                     for (int i = 0; i < tmpArray.Length; i++)
                     {
-                        tmpArray[i] = Convert.ToInt32(Convert.ToString((long)info.SubnetMask, 16).PadLeft(8, '0').Substring(i * 2, 2), 16).ToString();
+                        tmpArray[i] = Convert.ToInt32(Convert.ToString(info.SubnetMask, 16).PadLeft(8, '0').Substring(i * 2, 2), 16).ToString();
                     }
                     adpt.SubnetMask = String.Join(".", tmpArray);
                 }
@@ -1028,7 +1028,7 @@ namespace Talvavel.SystemAPI
                 {
                     for (int i = 0; i < tmpArray.Length; i++)
                     {
-                        tmpArray[i] = Convert.ToInt32(Convert.ToString((long)info.Gateway, 16).PadLeft(8, '0').Substring(i * 2, 2), 16).ToString();
+                        tmpArray[i] = Convert.ToInt32(Convert.ToString(info.Gateway, 16).PadLeft(8, '0').Substring(i * 2, 2), 16).ToString();
                     }
                     adpt.Gateway = String.Join(".", tmpArray);
                 }
@@ -1039,7 +1039,7 @@ namespace Talvavel.SystemAPI
                 {
                     for (int i = 0; i < tmpArray.Length; i++)
                     {
-                        tmpArray[i] = Convert.ToInt32(Convert.ToString((long)info.DNSAddr, 16).PadLeft(8, '0').Substring(i * 2, 2), 16).ToString();
+                        tmpArray[i] = Convert.ToInt32(Convert.ToString(info.DNSAddr, 16).PadLeft(8, '0').Substring(i * 2, 2), 16).ToString();
                     }
                     adpt.DNSAddr = String.Join(".", tmpArray);
                 }
@@ -1049,7 +1049,7 @@ namespace Talvavel.SystemAPI
                 {
                     for (int i = 0; i < tmpArray.Length; i++)
                     {
-                        tmpArray[i] = Convert.ToInt32(Convert.ToString((long)info.DNSAltAddr, 16).PadLeft(8, '0').Substring(i * 2, 2), 16).ToString();
+                        tmpArray[i] = Convert.ToInt32(Convert.ToString(info.DNSAltAddr, 16).PadLeft(8, '0').Substring(i * 2, 2), 16).ToString();
                     }
                     adpt.DNSAltAddr = String.Join(".", tmpArray);
                 }
@@ -1059,7 +1059,7 @@ namespace Talvavel.SystemAPI
                 {
                     for (int i = 0; i < tmpArray.Length; i++)
                     {
-                        tmpArray[i] = Convert.ToInt32(Convert.ToString((long)info.WINSAddr, 16).PadLeft(8, '0').Substring(i * 2, 2), 16).ToString();
+                        tmpArray[i] = Convert.ToInt32(Convert.ToString(info.WINSAddr, 16).PadLeft(8, '0').Substring(i * 2, 2), 16).ToString();
                     }
                     adpt.WINSAddr = String.Join(".", tmpArray);
                 }
@@ -1069,7 +1069,7 @@ namespace Talvavel.SystemAPI
                 {
                     for (int i = 0; i < tmpArray.Length; i++)
                     {
-                        tmpArray[i] = Convert.ToInt32(Convert.ToString((long)info.WINSAltAddr, 16).PadLeft(8, '0').Substring(i * 2, 2), 16).ToString();
+                        tmpArray[i] = Convert.ToInt32(Convert.ToString(info.WINSAltAddr, 16).PadLeft(8, '0').Substring(i * 2, 2), 16).ToString();
                     }
                     adpt.WINSAltAddr = String.Join(".", tmpArray);
                 }
